@@ -285,14 +285,12 @@ namespace QLVB.Truclienthong.Tructinh
             var webService = this._ConnectGateway(tructinh);
             var documenttype = "1.1.0.1";
             var messageIdsByDocument = webService.getReceivedMessageIdsByDocumentType(documenttype);
-            // Caps how many messages one run handles. The check comes before the increment, so dem
-            // takes the values 0 through 10 before the break. With a cap of 10 that means up to 11
-            // messages per run.
+            // Caps how many messages one run handles: at most 10 per run.
             int VBDTPerRequest = 10;
             int dem = 0;
             foreach (var item in messageIdsByDocument)
             {
-                if (dem > VBDTPerRequest) break;
+                if (dem >= VBDTPerRequest) break;
                 dem++;
                 var rs = await this._NhanVBByMessageId(item, webService, tructinh);
             }
