@@ -35,12 +35,14 @@ public static class Program
         managerB.NhanVanbanAsync().GetAwaiter().GetResult();
 
         var mail = b.Vanbandenmails.Single();
-        Console.WriteLine("B incoming mail row: " + mail.intso + " " + mail.strkyhieu + " | " + mail.strtrichyeu + " | signer " + mail.strnguoiky + " | from " + mail.strnoiguivb + " (" + mail.strmadinhdanh + ")");
+        Console.WriteLine("B incoming mail row: " + mail.strkyhieu + " | " + mail.strtrichyeu + " | signer " + mail.strnguoiky + " | from " + mail.strnoiguivb + " (" + mail.strmadinhdanh + ")");
         foreach (var attachment in b.MailAttachments)
             Console.WriteLine("B attachment: " + attachment.strtenfile + ", " + new FileInfo(attachment.strduongdan).Length + " bytes at " + attachment.strduongdan);
 
         managerA.ReceiveStatusAsync();
-        for (var i = 0; i < 100 && a.TinhhinhXulys.Count == 0; i++) Thread.Sleep(100);
+        // The status is applied in the background; it is done when the gateway has it marked finished.
+        var gatewayA = managerA.ConnectGateway();
+        for (var i = 0; i < 100 && (a.TinhhinhXulys.Count == 0 || gatewayA.getReceivedMessageIdsByDocumentType("6.1.0.1").Length > 0); i++) Thread.Sleep(100);
         var send = a.GuiVanbans.Single();
         Console.WriteLine("A send row: document " + send.intidvanban + " to " + send.strtendonvi + ", receive status " + send.inttrangthaiphanhoi + " at " + send.strngayphanhoi);
         foreach (var history in a.TinhhinhXulys)
