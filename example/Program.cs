@@ -29,8 +29,9 @@ public static class Program
 
         var managerA = a.CreateManager();
         var managerB = b.CreateManager();
-        Console.WriteLine("A sees the units: " + string.Join(", ", managerA.GetAllOrganization().Select(o => o.code + " " + o.name)));
-        var unitB = managerA.GetAllOrganization().First(o => o.code == "H01.02");
+        var orgs = managerA.GetAllOrganization();
+        Console.WriteLine("A sees the units: " + string.Join(", ", orgs.Select(o => o.code + " " + o.name)));
+        var unitB = orgs.First(o => o.code == "H01.02");
         managerA.GuiVanBanAsync(1, new[] { unitB }).GetAwaiter().GetResult();
         managerB.NhanVanbanAsync().GetAwaiter().GetResult();
 

@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 using QLVB.Domain.Entities;
+using QLVB.Truclienthong.Tructinh;
 using Xunit;
 
 namespace QLVB.Truclienthong.Tests
@@ -113,7 +114,7 @@ namespace QLVB.Truclienthong.Tests
         {
             using (var env = new TestEnvironment())
             {
-                env.SendRaw(env.A, env.B, "1.1.0.1", "", Convert.ToBase64String(new byte[] { 0x3c, 0x61, 0x3e }));
+                env.SendRaw(env.A, env.B, "1.1.0.1", "", TrucFormat.Base64Encode("<a>"));
 
                 env.B.CreateManager().NhanVanbanAsync().Wait();
 

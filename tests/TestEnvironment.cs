@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Text;
 using System.Threading;
 using System.Web;
 using System.Xml.Linq;
@@ -119,7 +118,7 @@ namespace QLVB.Truclienthong.Tests
         public static XElement Content(StoredMessage message)
         {
             var content = (string)XElement.Parse(message.Xml).Element("content");
-            return XElement.Parse(Encoding.UTF8.GetString(Convert.FromBase64String(content)));
+            return XElement.Parse(TrucFormat.Base64Decode(content));
         }
 
         public static string Value(XElement xml, string localName)
