@@ -1,8 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 using QLVB.Domain.Entities;
+using QLVB.DTO.Truclienthongtinh;
 using QLVB.Truclienthong.Tructinh;
 using Xunit;
 
@@ -90,6 +92,52 @@ namespace QLVB.Truclienthong.Tests
         }
 
         [Fact]
+        public void A_status_without_its_status_element_is_reported()
+        {
+            using (var env = new TestEnvironment())
+            {
+                env.SendRaw(env.B, env.A, "6.1.0.1", "", TrucFormat.Base64Encode(
+                    "<SOAP-ENV:Envelope xmlns:SOAP-ENV=\"http://schemas.xmlsoap.org/soap/envelope/\"><SOAP-ENV:Header /></SOAP-ENV:Envelope>"));
+
+                env.A.CreateManager().ReceiveStatusAsync();
+
+                TestEnvironment.WaitFor(() => env.A.Errors.Count == 1);
+                var status = env.MessagesTo(env.A, "6.1.0.1").Single();
+                Assert.NotNull(status.ErrorMessage);
+                Assert.False(status.Finished);
+                Assert.Equal(2, env.A.Errors.Single().intloai);
+            }
+        }
+
+        [Fact]
+        public void A_document_whose_sender_code_is_not_on_the_gateway_is_received_once_and_can_be_answered()
+        {
+            using (var env = new TestEnvironment())
+            {
+                var edxmlCode = env.Org(env.A).EdxmlCode;
+                env.SendRaw(env.A, env.B, "1.1.0.1", "", TestEnvironment.Body("so-ky-hieu-van-ban", "6/SNV", "ma-noi-phat-hanh", edxmlCode, "ten-noi-phat-hanh", "Sở Nội vụ"));
+                env.SendRaw(env.A, env.B, "1.1.0.1", "", TestEnvironment.Body("so-ky-hieu-van-ban", "7/SNV", "ma-noi-phat-hanh", edxmlCode));
+                var manager = env.B.CreateManager();
+
+                manager.NhanVanbanAsync().Wait();
+                manager.NhanVanbanAsync().Wait();
+
+                Assert.Equal(new[] { "6/SNV", "7/SNV" }, env.B.Vanbandenmails.Select(m => m.strkyhieu));
+                Assert.Equal(new[] { "Sở Nội vụ", null }, env.B.Vanbandenmails.Select(m => m.strnoiguivb));
+                Assert.All(env.MessagesTo(env.B, "1.1.0.1"), m => Assert.True(m.Finished));
+
+                env.B.Vanbandis.Add(new Vanbandi { intid = 1, intso = 3, strkyhieu = "STC-KH", strngayky = DateTime.Today, strtraloivanbanso = "6/SNV" });
+                env.B.Vanbandens.Add(new Vanbanden { intid = 4, intidvanbandenmail = env.B.Vanbandenmails[0].intid });
+                env.B.Hoibaovanbans.Add(new Hoibaovanban { intTransID = 1, intRecID = 4, intloai = (int)Hoibaovanban.enumLoai.Traloivanbandi });
+                Assert.True(manager.GuiVanBanAsync(1, new[] { env.Vm(env.A) }).Result);
+                var reply = TestEnvironment.Content(env.MessagesTo(env.A, "1.1.0.1").Single());
+                Assert.Equal("6/SNV", TestEnvironment.Value(reply, "so-phat-hanh-chi-dao"));
+                Assert.Equal("", TestEnvironment.Value(reply, "don-vi-chi-dao"));
+                Assert.False(manager.SendStatusAsync(4, new List<StatusVB> { new StatusVB { status = "03", strmota = "Đã phân công" } }).Result);
+            }
+        }
+
+        [Fact]
         public void A_run_receives_at_most_ten_messages()
         {
             using (var env = new TestEnvironment())
@@ -110,13 +158,15 @@ namespace QLVB.Truclienthong.Tests
         }
 
         [Fact]
-        public void A_body_that_is_not_xml_is_reported_and_left_unfinished()
+        public void A_body_that_is_not_xml_is_reported_once_and_left_unfinished()
         {
             using (var env = new TestEnvironment())
             {
                 env.SendRaw(env.A, env.B, "1.1.0.1", "", TrucFormat.Base64Encode("<a>"));
+                var manager = env.B.CreateManager();
 
-                env.B.CreateManager().NhanVanbanAsync().Wait();
+                manager.NhanVanbanAsync().Wait();
+                manager.NhanVanbanAsync().Wait();
 
                 var message = env.MessagesTo(env.B, "1.1.0.1").Single();
                 Assert.NotNull(message.ErrorMessage);
@@ -145,6 +195,26 @@ namespace QLVB.Truclienthong.Tests
                 Assert.Empty(env.B.MailAttachments);
                 Assert.Equal(1, env.B.Errors.Single().intloai);
                 Assert.Empty(env.MessagesTo(env.A, "6.1.0.1"));
+            }
+        }
+
+        [Fact]
+        public void An_attachment_named_with_a_folder_is_saved_in_the_upload_folder()
+        {
+            using (var env = new TestEnvironment())
+            {
+                env.AddOutgoing(1, 12, "SNV-VP");
+                env.A.CreateManager().GuiVanBanAsync(1, new[] { env.Vm(env.C) }).Wait();
+                var fileId = (string)XElement.Parse(env.MessagesTo(env.C, "1.1.0.1").Single().Xml).Element("attach-files").Element("attach-file").Element("attach-file-id");
+                var files = new XElement("attach-files", new XElement("attach-file",
+                    new XElement("attach-file-id", fileId), new XElement("file-name", "scan/vb1.txt")));
+                env.SendRaw(env.A, env.B, "1.1.0.1", "", TestEnvironment.Body("so-ky-hieu-van-ban", "5/SNV", "ten-noi-phat-hanh", "Sở Nội vụ"), files);
+
+                env.B.CreateManager().NhanVanbanAsync().Wait();
+
+                var attachment = env.B.MailAttachments.Single();
+                Assert.Equal(env.B.SetPathUpload("Email"), Path.GetDirectoryName(attachment.strduongdan));
+                Assert.Equal("Nội dung văn bản 12", File.ReadAllText(attachment.strduongdan));
             }
         }
 

@@ -1,7 +1,11 @@
 using System;
+using System.Collections.Concurrent;
 using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
 using System.Xml.Linq;
 using QLVB.Domain.Entities;
+using QLVB.DTO.Truclienthongtinh;
 using Xunit;
 
 namespace QLVB.Truclienthong.Tests
@@ -34,6 +38,44 @@ namespace QLVB.Truclienthong.Tests
                 Assert.Equal(new[] { env.Org(env.B).Name, env.Org(env.C).Name }, env.A.GuiVanbans.Select(g => g.strtendonvi));
                 Assert.Equal(new int?[] { null, 9 }, env.A.GuiVanbans.Select(g => g.intiddonvi));
                 Assert.Equal(2, env.A.TrangthaiVBDT[1]);
+                Assert.False(env.A.CreateManager().GuiVanBanAsync(1, new[] { new OrganizationVM { code = "H01.99", name = "Sở Xây dựng" } }).Result);
+            }
+        }
+
+        /// <summary>Runs continuations on the thread that waits for them, one at a time, as a web request does.</summary>
+        private sealed class RequestContext : SynchronizationContext
+        {
+            public readonly BlockingCollection<Action> Queue = new BlockingCollection<Action>();
+
+            public override void Post(SendOrPostCallback callback, object state)
+            {
+                Queue.Add(() => callback(state));
+            }
+        }
+
+        [Fact]
+        public void GuiVanBanAsync_uploads_the_attachment_inside_a_request_without_blocking_it()
+        {
+            using (var env = new TestEnvironment())
+            {
+                env.AddOutgoing(1, 12, "SNV-VP");
+                var sent = false;
+                var request = new Thread(() =>
+                {
+                    var context = new RequestContext();
+                    SynchronizationContext.SetSynchronizationContext(context);
+                    env.A.BeginRequest();
+                    var job = env.A.CreateManager().GuiVanBanAsync(1, new[] { env.Vm(env.B) });
+                    job.ContinueWith(t => context.Queue.CompleteAdding(), TaskScheduler.Default);
+                    foreach (var continuation in context.Queue.GetConsumingEnumerable()) continuation();
+                    sent = job.Result;
+                }) { IsBackground = true };
+
+                request.Start();
+
+                Assert.True(request.Join(TimeSpan.FromSeconds(30)), "the request never finished");
+                Assert.True(sent);
+                Assert.Equal("vb1.txt", (string)XElement.Parse(env.MessagesTo(env.B, "1.1.0.1").Single().Xml).Element("attach-files").Element("attach-file").Element("file-name"));
             }
         }
 

@@ -500,8 +500,8 @@ namespace QLVB.Truclienthong.Tructinh
             // sender's name.
             var donvigui = this.GetAllOrganization().FirstOrDefault(x => x.code == madinhdanh);
             // The sender name from the document wins. The organisation list is used only when the
-            // document has no name. In that case donvigui must be found, or this line throws.
-            vbdenmail.strnoiguivb = (!string.IsNullOrEmpty(objDocument.tennoiphathanh)) ? objDocument.tennoiphathanh : donvigui.name;
+            // document has no name; a sender missing from the list leaves the name empty.
+            vbdenmail.strnoiguivb = (!string.IsNullOrEmpty(objDocument.tennoiphathanh)) ? objDocument.tennoiphathanh : (donvigui != null ? donvigui.name : null);
             vbdenmail.strnguoiky = objDocument.nguoiky;
             int soso;
             // Sheet count and copy count are set only when they parse as integers. Otherwise they
@@ -651,10 +651,9 @@ namespace QLVB.Truclienthong.Tructinh
                         {
                             continue;
                         }
-                        // _SaveVBSatus is async void, so this loop neither waits for it nor sees
-                        // its exceptions. The catch below only covers work done before its first
-                        // await.
-                        this._SaveVBSatus(status, objMessageStatus,orgs, webService, item);
+                        // Awaited, so a status that cannot be applied is reported by the catch
+                        // below.
+                        await this._SaveVBSatus(status, objMessageStatus,orgs, webService, item);
                     }
                     catch (Exception ex)
                     {
@@ -673,7 +672,7 @@ namespace QLVB.Truclienthong.Tructinh
         /// receive state, appends a processing-history row, and marks the message finished or
         /// failed on the gateway.
         /// </summary>
-        private async void _SaveVBSatus(Envelope status, QlvbReceivedMessage objMessageStatus, List<OrganizationVM> orgs, NSSGatewayServiceSoapService webService, string messageIdsByDocument)
+        private async Task _SaveVBSatus(Envelope status, QlvbReceivedMessage objMessageStatus, List<OrganizationVM> orgs, NSSGatewayServiceSoapService webService, string messageIdsByDocument)
         {
             int idvanbandi;
             var stt = status.Header.Status;
@@ -917,8 +916,9 @@ namespace QLVB.Truclienthong.Tructinh
 
         }
         /// <summary>
-        /// Sends an outgoing document to the given recipients. The send records are written locally
-        /// before the gateway call, so they exist even when sendMessage throws.
+        /// Sends an outgoing document to the given recipients and returns whether the gateway accepted
+        /// it. The send records are written locally before the gateway call, so they exist even when
+        /// sendMessage throws or the gateway refuses the message.
         /// </summary>
         public async Task<Boolean> GuiVanBanAsync(int idvanban, IList<OrganizationVM> noiNhan)
         {
@@ -952,8 +952,8 @@ namespace QLVB.Truclienthong.Tructinh
                 // .Result blocks until the XML is built. It is null if building failed, since the
                 // builder logs the error and returns null.
                 string stt = await Task.Run(() => { return webService.sendMessage(dataXML.Result); });
-
-                return true;
+                // The gateway's reply is JSON. Only an http_code of "200" counts as sent.
+                return JsonConvert.DeserializeObject<messageReturn>(stt).http_code == "200";
             }
             catch (Exception ex)
             {
@@ -1087,9 +1087,9 @@ namespace QLVB.Truclienthong.Tructinh
                                     if (vbdenmail.intnhanvanbantu == enumVanbandenmail.intnhanvanbantu.Truclienthongtinh)
                                     {
                                         var t = AllDonvi.FirstOrDefault(x => x.code == vbdenmail.strmadinhdanh);
-                                        // Throws if the stored code is missing from the
-                                        // organisation list. The outer catch then rethrows it.
-                                        chidao = t.edxmlCode;
+                                        // A stored code missing from the organisation list
+                                        // leaves the directing unit empty.
+                                        chidao = t != null ? t.edxmlCode : string.Empty;
                                     }
                                     else
                                     {
@@ -1161,7 +1161,8 @@ namespace QLVB.Truclienthong.Tructinh
         }
         /// <summary>
         /// Sends each status in the list for the incoming document's mail record. It returns true
-        /// as soon as one has been sent, and false when the document has no mail record.
+        /// as soon as the gateway has accepted one, and false when the document has no mail record
+        /// or the gateway accepted none.
         /// </summary>
         public async Task<bool> SendStatusAsync(int idvanban, List<StatusVB> status)
         {
@@ -1173,24 +1174,27 @@ namespace QLVB.Truclienthong.Tructinh
             {
                 foreach (var item in status)
                 {
-                    await this._SendStatusAsyncByIdMail(vb.intidvanbandenmail.Value, item);
-                    rs = true;
+                    if (await this._SendStatusAsyncByIdMail(vb.intidvanbandenmail.Value, item))
+                    {
+                        rs = true;
+                    }
                 }
             }
             return rs;
         }
         /// <summary>
         /// Reads the configuration and fetches the organisation list again on each call, then sends
-        /// one status message for one mail record.
+        /// one status message for one mail record. It returns whether the gateway accepted it.
         /// </summary>
-        private async Task _SendStatusAsyncByIdMail(int idmail, StatusVB status)
+        private async Task<bool> _SendStatusAsyncByIdMail(int idmail, StatusVB status)
         {
             var tructinh = this._GetConfigTructinh();
             var webService = this._ConnectGateway(tructinh);
             var orgs = await this._GetAllOrganization(webService, tructinh);
             var message = this._GetQlvbReceiveStatus(idmail, status.status, status.strmota, status.strhoten, status.phong, webService, tructinh, orgs);
             var data = this._BuildXmlQlvbObject(message);
-            webService.sendMessage(data);
+            // The gateway's reply is JSON. Only an http_code of "200" counts as sent.
+            return JsonConvert.DeserializeObject<messageReturn>(webService.sendMessage(data)).http_code == "200";
         }
         /// <summary>
         /// Wraps a message object in the gateway's outer XML. Description is written without CDATA,
@@ -1236,10 +1240,9 @@ namespace QLVB.Truclienthong.Tructinh
                     return null;
                 }
                 string madonviNhan = vbdenmail.strmadinhdanh;
-                // Throws when the sender's code is not in the organisation list, which is caught
-                // below and turned into null. An empty government code is only logged and the
-                // message is still built.
-                var strMaDonViNhan = orgs.FirstOrDefault(x => x.code == madonviNhan).edxmlCode;
+                // A sender's code missing from the organisation list, or an empty government code,
+                // is only logged and the message is still built.
+                var strMaDonViNhan = orgs.Where(x => x.code == madonviNhan).Select(x => x.edxmlCode).FirstOrDefault();
                 if (string.IsNullOrEmpty(strMaDonViNhan))
                 {
                     var strlog = "error trạng thái trục tỉnh: mã chính phủ null, mã trục tỉnh: " + madonviNhan;
@@ -1429,7 +1432,7 @@ namespace QLVB.Truclienthong.Tructinh
                 var madonvingon = vbdenmail.strnoiguivb;
                 madonviNhan = madonviNhan.TrimEnd(";".ToCharArray());
 
-                var strMaDonVi = orgs.FirstOrDefault(x => x.code == madonviNhan).edxmlCode;
+                var strMaDonVi = orgs.Where(x => x.code == madonviNhan).Select(x => x.edxmlCode).FirstOrDefault();
                 if (string.IsNullOrEmpty(strMaDonVi))
                 {
                     var strlog = "error trạng thái trục tỉnh: mã chính phủ null, mã trục tỉnh: " + madonviNhan;
@@ -1818,7 +1821,7 @@ namespace QLVB.Truclienthong.Tructinh
                                     if (vbdenmail.intnhanvanbantu == enumVanbandenmail.intnhanvanbantu.Truclienthongtinh)
                                     {
                                         var t = AllDonvi.FirstOrDefault(x => x.code == vbdenmail.strmadinhdanh);
-                                        chidao = t.edxmlCode;
+                                        chidao = t != null ? t.edxmlCode : string.Empty;
                                     }
                                     else
                                     {
@@ -2178,7 +2181,7 @@ namespace QLVB.Truclienthong.Tructinh
                                     if (vbdenmail.intnhanvanbantu == enumVanbandenmail.intnhanvanbantu.Truclienthongtinh)
                                     {
                                         var t = AllDonvi.FirstOrDefault(x => x.code == vbdenmail.strmadinhdanh);
-                                        chidao = t.edxmlCode;
+                                        chidao = t != null ? t.edxmlCode : string.Empty;
                                     }
                                     else
                                     {
@@ -2420,7 +2423,7 @@ namespace QLVB.Truclienthong.Tructinh
                                     if (vbdenmail.intnhanvanbantu == enumVanbandenmail.intnhanvanbantu.Truclienthongtinh)
                                     {
                                         var t = AllDonvi.FirstOrDefault(x => x.code == vbdenmail.strmadinhdanh);
-                                        chidao = t.edxmlCode;
+                                        chidao = t != null ? t.edxmlCode : string.Empty;
                                     }
                                     else
                                     {
@@ -2819,9 +2822,11 @@ namespace QLVB.Truclienthong.Tructinh
                     // The file part is always named "file", whatever fileParamName says. The
                     // caller passes "file" anyway.
                     form.Add(streamContent, "file", Path.GetFileName(filePath));
+                    // The rest runs off the caller's context, which _AddFileAttach blocks with
+                    // .Result until the upload is done.
                     var response = await client.PostAsync(
                         url,
-                        form);
+                        form).ConfigureAwait(false);
                     rs = JsonConvert.DeserializeObject<ResultUploadFile>(response.Content.ReadAsStringAsync().Result);
                 }
             }

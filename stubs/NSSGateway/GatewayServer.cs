@@ -161,7 +161,8 @@ namespace NSSGateway
                         result = Send(caller, arg("xmlMessage"));
                         break;
                     case "getReceivedMessageIdsByDocumentType":
-                        result = Messages.Where(m => m.Receiver == caller.Code && m.DocumentType == arg("documentType") && !m.Finished)
+                        // A message that the receiver finished or reported as failed is not listed again.
+                        result = Messages.Where(m => m.Receiver == caller.Code && m.DocumentType == arg("documentType") && !m.Finished && m.ErrorMessage == null)
                             .Select(m => m.Id).ToArray();
                         break;
                     case "getMessageByMessageId":

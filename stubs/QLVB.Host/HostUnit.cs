@@ -226,7 +226,7 @@ namespace QLVB.Host
 
         public string SaveAttachment(int idmail, string filename, string folder)
         {
-            return Path.Combine(folder, idmail + "_" + filename);
+            return Path.Combine(folder, idmail + "_" + Path.GetFileName(filename));
         }
 
         public int InsertAttachment(int idmail, string filePath, string filename, int intloai)
