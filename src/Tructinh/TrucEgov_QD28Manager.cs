@@ -653,7 +653,7 @@ namespace QLVB.Truclienthong.Tructinh
                         }
                         // Awaited, so a status that cannot be applied is reported by the catch
                         // below.
-                        await this._SaveVBSatus(status, objMessageStatus,orgs, webService, item);
+                        await this._SaveVBStatus(status, objMessageStatus,orgs, webService, item);
                     }
                     catch (Exception ex)
                     {
@@ -672,11 +672,10 @@ namespace QLVB.Truclienthong.Tructinh
         /// receive state, appends a processing-history row, and marks the message finished or
         /// failed on the gateway.
         /// </summary>
-        private async Task _SaveVBSatus(Envelope status, QlvbReceivedMessage objMessageStatus, List<OrganizationVM> orgs, NSSGatewayServiceSoapService webService, string messageIdsByDocument)
+        private async Task _SaveVBStatus(Envelope status, QlvbReceivedMessage objMessageStatus, List<OrganizationVM> orgs, NSSGatewayServiceSoapService webService, string messageIdsByDocument)
         {
             int idvanbandi;
             var stt = status.Header.Status;
-            var f = stt.From;
             var res = stt.ResponseFor;
             // The document code arrives with slashes at the edges, which are trimmed. For example,
             // "/12/UBND/" becomes "12/UBND", matching how codes are built locally as number + "/"
@@ -816,21 +815,18 @@ namespace QLVB.Truclienthong.Tructinh
             }
         }
         /// <summary>
-        /// Synchronous variant of _SaveVBSatus. It returns the outcome in a ResultFunction and does
+        /// Synchronous variant of _SaveVBStatus. It returns the outcome in a ResultFunction and does
         /// not talk to the gateway. Only the "dd/MM/yyyy HH:mm:ss" timestamp layout is accepted
         /// here.
         /// </summary>
-        private ResultFunction _CapnhatTinhhinhxuly_(Envelope _status, List<OrganizationVM> orgs, QlvbReceivedMessage _objMessageStatus)
+        private ResultFunction _CapnhatTinhhinhxuly(Envelope status, List<OrganizationVM> orgs, QlvbReceivedMessage objMessageStatus)
         {
             int idvanbandi;
             ResultFunction kq = new ResultFunction();
-            var _envelope = _status;
-            var _qlvbReceivedMessage = _objMessageStatus;
-            var stt = _envelope.Header.Status;
-            var f = stt.From;
+            var stt = status.Header.Status;
             var res = stt.ResponseFor;
             var sokyhieu = res.Code.Trim('/');
-            var madinhdanhdonvi = _qlvbReceivedMessage.sendingsystemid;
+            var madinhdanhdonvi = objMessageStatus.sendingsystemid;
             var strmaxuly = stt.StatusCode;
             var vanbanguiid = stt.ResponseFor.DocumentId;
             var strnguoixuly = (stt.StaffInfo != null) ? stt.StaffInfo.Staff : string.Empty;
@@ -838,10 +834,10 @@ namespace QLVB.Truclienthong.Tructinh
             var strdiengiai = stt.Description;
             if (vanbanguiid == null) vanbanguiid = string.Empty;
             DateTime strngayxuly = DateTime.Now;
-            if (!string.IsNullOrEmpty(_qlvbReceivedMessage.senddate))
+            if (!string.IsNullOrEmpty(objMessageStatus.senddate))
             {
                 double ms = 0;
-                if (double.TryParse(_qlvbReceivedMessage.senddate, out ms))
+                if (double.TryParse(objMessageStatus.senddate, out ms))
                 {
                     DateTime dateBegin = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
                     strngayxuly = dateBegin.AddMilliseconds(ms);
@@ -849,7 +845,7 @@ namespace QLVB.Truclienthong.Tructinh
                 else
                 {
                     DateTime result;
-                    if (DateTime.TryParseExact(_qlvbReceivedMessage.senddate, "dd/MM/yyyy",
+                    if (DateTime.TryParseExact(objMessageStatus.senddate, "dd/MM/yyyy",
                       System.Globalization.CultureInfo.InvariantCulture,
                       System.Globalization.DateTimeStyles.None, out result))
                     {
@@ -858,10 +854,10 @@ namespace QLVB.Truclienthong.Tructinh
 
                 }
             }
-            if (!string.IsNullOrWhiteSpace(_envelope.Header.Status.Timestamp))
+            if (!string.IsNullOrWhiteSpace(status.Header.Status.Timestamp))
             {
                 DateTime dtengayxuly;
-                if (DateTime.TryParseExact(_envelope.Header.Status.Timestamp, "dd/MM/yyyy HH:mm:ss",
+                if (DateTime.TryParseExact(status.Header.Status.Timestamp, "dd/MM/yyyy HH:mm:ss",
                     System.Globalization.CultureInfo.InvariantCulture,
                     System.Globalization.DateTimeStyles.None, out dtengayxuly))
                 {
@@ -951,9 +947,9 @@ namespace QLVB.Truclienthong.Tructinh
                 }
                 // .Result blocks until the XML is built. It is null if building failed, since the
                 // builder logs the error and returns null.
-                string stt = await Task.Run(() => { return webService.sendMessage(dataXML.Result); });
+                string messageResultString = await Task.Run(() => { return webService.sendMessage(dataXML.Result); });
                 // The gateway's reply is JSON. Only an http_code of "200" counts as sent.
-                return JsonConvert.DeserializeObject<messageReturn>(stt).http_code == "200";
+                return JsonConvert.DeserializeObject<messageReturn>(messageResultString).http_code == "200";
             }
             catch (Exception ex)
             {
@@ -2256,14 +2252,14 @@ namespace QLVB.Truclienthong.Tructinh
         {
             // The replaced document's id uses this unit's government code, because only documents
             // issued here can be replaced.
-            var vangbangoc_id = madinhdanhChinhphu_donvigui + "," + string.Format("{0:yyyy/MM/dd}", vbthuhoi.strngayky) + "," + vbthuhoi.intso + "/" + vbthuhoi.strkyhieu;
+            var vanbangoc_id = madinhdanhChinhphu_donvigui + "," + string.Format("{0:yyyy/MM/dd}", vbthuhoi.strngayky) + "," + vbthuhoi.intso + "/" + vbthuhoi.strkyhieu;
             string bussiness = "<bussiness>" +
                                     "<bussiness-doc-type><![CDATA[" + (int)BussinessDocType.REPLACE + "]]></bussiness-doc-type>" +
                                     "<bussiness-doc-reason><![CDATA[Thay thế văn bản]]></bussiness-doc-reason>" +
                                     "<paper><![CDATA[1]]></paper>" +
                                    "<replacement-info-list>" +
                                          "<replacement-info>" +
-                                             "<document-id><![CDATA[" + vangbangoc_id + "]]></document-id>";
+                                             "<document-id><![CDATA[" + vanbangoc_id + "]]></document-id>";
             foreach (OrganizationVM item in noinhan)
             {
                 // Each recipient gets its own organ-id-list element inside the single
@@ -2496,7 +2492,7 @@ namespace QLVB.Truclienthong.Tructinh
         }
         private String _GetXMlThuhoiVB(Vanbandi vbthuhoi, String phongban, String nguoigui, String email, String mobile, IList<OrganizationVM> noinhan, String madinhdanhChinhphu_donvigui)
         {
-            var vangbangoc_id = madinhdanhChinhphu_donvigui + "," + string.Format("{0:yyyy/MM/dd}", vbthuhoi.strngayky) + "," + vbthuhoi.intso + "/" + vbthuhoi.strkyhieu;
+            var vanbangoc_id = madinhdanhChinhphu_donvigui + "," + string.Format("{0:yyyy/MM/dd}", vbthuhoi.strngayky) + "," + vbthuhoi.intso + "/" + vbthuhoi.strkyhieu;
             string bussiness = "<bussiness>" +
                                 "<bussiness-doc-type><![CDATA[" + (int)BussinessDocType.RETRIEVE_DOC + "]]></bussiness-doc-type>" +
                                 "<bussiness-doc-reason><![CDATA[Thu hồi văn bản]]></bussiness-doc-reason>" +
@@ -2510,7 +2506,7 @@ namespace QLVB.Truclienthong.Tructinh
                                      "<organ-id><![CDATA[" + item.edxmlCode + "]]></organ-id>" +
                                      "<code><![CDATA[" + vbthuhoi.intso + "/" + vbthuhoi.strkyhieu + "]]></code>" +
                                      "<promulgation-date><![CDATA[" + String.Format("{0:yyyy/MM/dd}", vbthuhoi.strngayky) + "]]></promulgation-date>" +
-                                     "<document-id><![CDATA[" + vangbangoc_id + "]]></document-id>" +
+                                     "<document-id><![CDATA[" + vanbangoc_id + "]]></document-id>" +
                                   "</response-for>";
                 bussiness = bussiness + xmlthem;
             }
