@@ -292,7 +292,7 @@ namespace QLVB.Truclienthong.Tructinh
             {
                 if (dem >= VBDTPerRequest) break;
                 dem++;
-                var rs = await this._NhanVBByMessageId(item, webService, tructinh);
+                await this._NhanVBByMessageId(item, webService, tructinh);
             }
             return kq;
         }
@@ -304,7 +304,6 @@ namespace QLVB.Truclienthong.Tructinh
         private async Task<bool> _NhanVBByMessageId(string messageIdsByDocument, NSSGatewayServiceSoapService webService, ConfigTructinh tructinh)
         {
             bool rs = false;
-            var datastring = string.Empty;
             var xml = string.Empty;
             QlvbReceivedMessage objMessage = null;
             var attachfiles = string.Empty;
@@ -313,21 +312,19 @@ namespace QLVB.Truclienthong.Tructinh
                 // The raw message text is kept in attachfiles because the attachment list is
                 // parsed from that same text two lines below.
                 attachfiles = webService.getMessageByMessageId(messageIdsByDocument);
-                datastring += attachfiles;
                 objMessage = TrucFormat.Deserialize<QlvbReceivedMessage>(attachfiles);
                 //lấy danh sách tên các file
                 objMessage.attachfiles = TrucFormat.getAttachFile(attachfiles);
                 // The document body travels as Base64 inside the envelope's content field. It is
                 // decoded here before being parsed as XML.
                 xml = TrucFormat.Base64Decode(objMessage.content);
-                datastring += xml;
             }
             catch (Exception ex)
             {
                 // The gateway is told the message failed, and the gateway's answer is stored as
                 // error type 1 (incoming document). The message is not marked finished here.
                 var errorMess = webService.updateErrorMessage(messageIdsByDocument, ex.Message);
-                var inttructinh = this._LogErrorTructinh(messageIdsByDocument, errorMess, 1);
+                this._LogErrorTructinh(messageIdsByDocument, errorMess, 1);
                 return rs;
             }
             var header = "senddate:" + objMessage.senddate + " sendid:" + objMessage.sendingsystemid + " receiveid:" + objMessage.receivingsystemid;
@@ -347,7 +344,7 @@ namespace QLVB.Truclienthong.Tructinh
                 this._UpdateLogVBDenTructinh(inttrangthai, 0);
                 this._logger.Error("xml truc tinh: " + ex.Message);
                 var errorMess = webService.updateErrorMessage(messageIdsByDocument, ex.Message);
-                var inttructinh = this._LogErrorTructinh(messageIdsByDocument, errorMess, 1);
+                this._LogErrorTructinh(messageIdsByDocument, errorMess, 1);
                 return rs;
             }
             if (objDocument == null)
@@ -374,7 +371,7 @@ namespace QLVB.Truclienthong.Tructinh
                 await this._SendStatusAsyncByIdMail(savevb, statusNhan);
                 // Marks the message finished only after the status has been sent, so the finished
                 // flag is the last step.
-                var updateFlow = await Task.Run(() => { return webService.updateReceiveFinish(messageIdsByDocument); });
+                await Task.Run(() => { return webService.updateReceiveFinish(messageIdsByDocument); });
                 rs = true;
             }
             return rs;
@@ -521,9 +518,7 @@ namespace QLVB.Truclienthong.Tructinh
             vbdenmail.intattach = (objDocument.attachfiles != null && objDocument.attachfiles.Count > 0) ? (int)enumVanbandenmail.intattach.Danhsachtepdinhkem : (int)enumVanbandenmail.intattach.Khongcotepdinhkem;
 
             //Lưu vào db
-            int intid = _vanbandenmailRepository.Them(vbdenmail);
-
-            return intid;
+            return _vanbandenmailRepository.Them(vbdenmail);
         }
 
 
@@ -571,7 +566,7 @@ namespace QLVB.Truclienthong.Tructinh
                             {
                                 var messageorr = "Lỗi save file trục tỉnh: " + filePath + ex.Message;
                                 this._logger.Error(messageorr);
-                                var inttructinh = this._LogErrorTructinh(messageIdsByDocument, filePath, 1);
+                                this._LogErrorTructinh(messageIdsByDocument, filePath, 1);
                             }
                         }
                         catch (Exception ex)
@@ -579,7 +574,7 @@ namespace QLVB.Truclienthong.Tructinh
                             rs = false;
                             this._logger.Error(ex.Message);
                             var errorMess = webService.updateErrorMessage(messageIdsByDocument, "Error download file: " + ex.Message + ", File ID: " + attachFile.attachfileid);
-                            var inttructinh = this._LogErrorTructinh(messageIdsByDocument, errorMess, 1);
+                            this._LogErrorTructinh(messageIdsByDocument, errorMess, 1);
                         }
                     }
                     // Counts only files that were both written and registered. If there are none,
@@ -603,7 +598,7 @@ namespace QLVB.Truclienthong.Tructinh
             kq.id = -1;
             var tructinh = this._GetConfigTructinh();
             var webService = this._ConnectGateway(tructinh);
-            var rs = this._NhanVBByMessageId(messageid, webService, tructinh);
+            this._NhanVBByMessageId(messageid, webService, tructinh);
             return kq;
         }
         public async void ReceiveStatusAsync()
@@ -643,7 +638,7 @@ namespace QLVB.Truclienthong.Tructinh
                             var errorMess = webService.updateErrorMessage(item, ex.Message);
                             // Failures to fetch or parse a status message are reported to the
                             // gateway and logged as error type 2 (status).
-                            var inttructinh = this._LogErrorTructinh(item, errorMess, 2);
+                            this._LogErrorTructinh(item, errorMess, 2);
                         }
                         // Parse failures have already been reported above. Skipping here avoids
                         // reporting them a second time.
@@ -658,7 +653,7 @@ namespace QLVB.Truclienthong.Tructinh
                     catch (Exception ex)
                     {
                         var errorMess = webService.updateErrorMessage(item, ex.Message);
-                        var inttructinh = this._LogErrorTructinh(item, errorMess, 2);
+                        this._LogErrorTructinh(item, errorMess, 2);
                     }
                 }
 
@@ -800,7 +795,7 @@ namespace QLVB.Truclienthong.Tructinh
                         {
                             return webService.updateErrorMessage(messageIdsByDocument, "Can't find Organization");
                         });
-                        var inttructinh = this._LogErrorTructinh(messageIdsByDocument, errorMess, 2);
+                        this._LogErrorTructinh(messageIdsByDocument, errorMess, 2);
                     }
 
                 }
@@ -811,7 +806,7 @@ namespace QLVB.Truclienthong.Tructinh
                 {
                     return webService.updateErrorMessage(messageIdsByDocument, "Can't find document");
                 });
-                var inttructinh = this._LogErrorTructinh(messageIdsByDocument, errorMess, 2);
+                this._LogErrorTructinh(messageIdsByDocument, errorMess, 2);
             }
         }
         /// <summary>
@@ -938,11 +933,11 @@ namespace QLVB.Truclienthong.Tructinh
                     var chuyen = orgs.FirstOrDefault(x => x.code.Trim() == donvi.code.Trim());
                     if (donvinhan == null)
                     {
-                        var befk = this._vbdtManager._SaveGuiVanban(idvanban, 2, null, chuyen != null ? chuyen.name : donvi.name, (int)enumGuiVanban.intloaigui.Tructinhthongtinh);
+                        this._vbdtManager._SaveGuiVanban(idvanban, 2, null, chuyen != null ? chuyen.name : donvi.name, (int)enumGuiVanban.intloaigui.Tructinhthongtinh);
                     }
                     else
                     {
-                        var bAfter = this._vbdtManager._SaveGuiVanban(idvanban, 2, donvinhan.intid, chuyen != null ? chuyen.name : donvi.name, (int)enumGuiVanban.intloaigui.Tructinhthongtinh);
+                        this._vbdtManager._SaveGuiVanban(idvanban, 2, donvinhan.intid, chuyen != null ? chuyen.name : donvi.name, (int)enumGuiVanban.intloaigui.Tructinhthongtinh);
                     }
                 }
                 // .Result blocks until the XML is built. It is null if building failed, since the
@@ -967,8 +962,7 @@ namespace QLVB.Truclienthong.Tructinh
             {
                 var vanbandi = this._vbdiRepo.Vanbandis.FirstOrDefault(x => x.intid == idvanbandi);
                 var urlAttachFile = webService.getUploadFileURL(TrucFormat.GetIPAddress());
-                StringBuilder attachfile = await this._AddFileAttach(vanbandi.intid, tructinh, new StringBuilder(), urlAttachFile);
-                StringBuilder strbdocuments = attachfile;
+                StringBuilder strbdocuments = await this._AddFileAttach(vanbandi.intid, tructinh, new StringBuilder(), urlAttachFile);
 
                 StringBuilder strb = new StringBuilder();
                 //Get DanhSachNoiNhan (chuỗi)
@@ -1242,7 +1236,7 @@ namespace QLVB.Truclienthong.Tructinh
                 if (string.IsNullOrEmpty(strMaDonViNhan))
                 {
                     var strlog = "error trạng thái trục tỉnh: mã chính phủ null, mã trục tỉnh: " + madonviNhan;
-                    var inttructinh = this._LogErrorTructinh(idvanbandenmail.ToString(), strlog, 2);
+                    this._LogErrorTructinh(idvanbandenmail.ToString(), strlog, 2);
                 }
                 var sotenNoiPhatHanh = TrucFormat.HtmEncode(vbdenmail.strnoiguivb);
                 // An unnumbered document would otherwise render as "/symbol", so for those the
@@ -1399,11 +1393,9 @@ namespace QLVB.Truclienthong.Tructinh
         public async Task<ResultFunction> GuiTraVBAsync(int idvanban)
         {
             ResultFunction rs = new ResultFunction();
-            List<StatusVB> lst = new List<StatusVB>();
             StatusVB objStatus = new StatusVB();
             objStatus.status = "02";
             objStatus.strmota = "Gửi nhầm văn bản";
-            lst.Add(objStatus);
             this._SendStatusAsyncGuitraVB(idvanban, objStatus);
             return rs;
         }
@@ -1425,14 +1417,13 @@ namespace QLVB.Truclienthong.Tructinh
                 // Throws if the mail record is missing or not from this gateway. The catch then
                 // returns null.
                 string madonviNhan = vbdenmail.strmadinhdanh;
-                var madonvingon = vbdenmail.strnoiguivb;
                 madonviNhan = madonviNhan.TrimEnd(";".ToCharArray());
 
                 var strMaDonVi = orgs.Where(x => x.code == madonviNhan).Select(x => x.edxmlCode).FirstOrDefault();
                 if (string.IsNullOrEmpty(strMaDonVi))
                 {
                     var strlog = "error trạng thái trục tỉnh: mã chính phủ null, mã trục tỉnh: " + madonviNhan;
-                    var inttructinh = this._LogErrorTructinh(idvanbandenmail.ToString(), strlog, 2);
+                    this._LogErrorTructinh(idvanbandenmail.ToString(), strlog, 2);
                 }
 
                 var sokyhieu = vbdenmail.intso + "/" + TrucFormat.HtmEncode(vbdenmail.strkyhieu);
@@ -1581,7 +1572,7 @@ namespace QLVB.Truclienthong.Tructinh
                 if (string.IsNullOrEmpty(madonvinhanchinhphu))
                 {
                     var strlog = "error trạng thái trục tỉnh: mã chính phủ null, mã trục tỉnh: " + madonviNhan;
-                    var inttructinh = this._LogErrorTructinh(vanbandi.intid.ToString(), strlog, 2);
+                    this._LogErrorTructinh(vanbandi.intid.ToString(), strlog, 2);
                 }
                 var sokyhieu = vanbandi.intso + "/" + TrucFormat.HtmEncode(vanbandi.strkyhieu);
                 if (!vanbandi.intso.HasValue)
@@ -1685,11 +1676,11 @@ namespace QLVB.Truclienthong.Tructinh
                     var chuyen = orgs.FirstOrDefault(x => x.code.Trim() == donvi.code.Trim());
                     if (donvinhan == null)
                     {
-                        var befk = this._vbdtManager._SaveGuiVanban(idvanban, 2, null, chuyen != null ? chuyen.name : donvi.name, (int)enumGuiVanban.intloaigui.Tructinhthongtinh);
+                        this._vbdtManager._SaveGuiVanban(idvanban, 2, null, chuyen != null ? chuyen.name : donvi.name, (int)enumGuiVanban.intloaigui.Tructinhthongtinh);
                     }
                     else
                     {
-                        var bAfter = this._vbdtManager._SaveGuiVanban(idvanban, 2, donvinhan.intid, chuyen != null ? chuyen.name : donvi.name, (int)enumGuiVanban.intloaigui.Tructinhthongtinh);
+                        this._vbdtManager._SaveGuiVanban(idvanban, 2, donvinhan.intid, chuyen != null ? chuyen.name : donvi.name, (int)enumGuiVanban.intloaigui.Tructinhthongtinh);
                     }
 
                 }
@@ -1712,8 +1703,7 @@ namespace QLVB.Truclienthong.Tructinh
             {
                 var vanbandi = this._vbdiRepo.Vanbandis.FirstOrDefault(x => x.intid == idvanbandi);
                 var urlAttachFile = webService.getUploadFileURL(TrucFormat.GetIPAddress());
-                StringBuilder attachfile = await this._AddFileAttach(vanbandi.intid, tructinh, new StringBuilder(), urlAttachFile);
-                StringBuilder strbdocuments = attachfile;
+                StringBuilder strbdocuments = await this._AddFileAttach(vanbandi.intid, tructinh, new StringBuilder(), urlAttachFile);
 
                 StringBuilder strb = new StringBuilder();
 
@@ -2053,11 +2043,11 @@ namespace QLVB.Truclienthong.Tructinh
                 var chuyen = orgs.FirstOrDefault(x => x.code.Trim() == donvi.code.Trim());
                 if (donvinhan == null)
                 {
-                    var befk = this._vbdtManager._SaveGuiVanban(idvanban, 2, null, chuyen != null ? chuyen.name : donvi.name, (int)enumGuiVanban.intloaigui.Tructinhthongtinh);
+                    this._vbdtManager._SaveGuiVanban(idvanban, 2, null, chuyen != null ? chuyen.name : donvi.name, (int)enumGuiVanban.intloaigui.Tructinhthongtinh);
                 }
                 else
                 {
-                    var bAfter = this._vbdtManager._SaveGuiVanban(idvanban, 2, donvinhan.intid, chuyen != null ? chuyen.name : donvi.name, (int)enumGuiVanban.intloaigui.Tructinhthongtinh);
+                    this._vbdtManager._SaveGuiVanban(idvanban, 2, donvinhan.intid, chuyen != null ? chuyen.name : donvi.name, (int)enumGuiVanban.intloaigui.Tructinhthongtinh);
                 }
 
             }
@@ -2077,8 +2067,7 @@ namespace QLVB.Truclienthong.Tructinh
             {
                 var vanbandi = this._vbdiRepo.Vanbandis.FirstOrDefault(x => x.intid == idvanbandi);
                 var urlAttachFile = webService.getUploadFileURL(TrucFormat.GetIPAddress());
-                StringBuilder attachfile = await this._AddFileAttach(vanbandi.intid, tructinh, new StringBuilder(), urlAttachFile);
-                StringBuilder strbdocuments = attachfile;
+                StringBuilder strbdocuments = await this._AddFileAttach(vanbandi.intid, tructinh, new StringBuilder(), urlAttachFile);
 
                 StringBuilder strb = new StringBuilder();
 
@@ -2295,11 +2284,11 @@ namespace QLVB.Truclienthong.Tructinh
                 var chuyen = orgs.FirstOrDefault(x => x.code.Trim() == donvi.code.Trim());
                 if (donvinhan == null)
                 {
-                    var befk = this._vbdtManager._SaveGuiVanban(idvanban, 2, null, chuyen != null ? chuyen.name : donvi.name, (int)enumGuiVanban.intloaigui.Tructinhthongtinh);
+                    this._vbdtManager._SaveGuiVanban(idvanban, 2, null, chuyen != null ? chuyen.name : donvi.name, (int)enumGuiVanban.intloaigui.Tructinhthongtinh);
                 }
                 else
                 {
-                    var bAfter = this._vbdtManager._SaveGuiVanban(idvanban, 2, donvinhan.intid, chuyen != null ? chuyen.name : donvi.name, (int)enumGuiVanban.intloaigui.Tructinhthongtinh);
+                    this._vbdtManager._SaveGuiVanban(idvanban, 2, donvinhan.intid, chuyen != null ? chuyen.name : donvi.name, (int)enumGuiVanban.intloaigui.Tructinhthongtinh);
                 }
 
             }
@@ -2319,8 +2308,7 @@ namespace QLVB.Truclienthong.Tructinh
             {
                 var vanbandi = this._vbdiRepo.Vanbandis.FirstOrDefault(x => x.intid == idvanbandi);
                 var urlAttachFile = webService.getUploadFileURL(TrucFormat.GetIPAddress());
-                StringBuilder attachfile = await this._AddFileAttach(vanbandi.intid, tructinh, new StringBuilder(), urlAttachFile);
-                StringBuilder strbdocuments = attachfile;
+                StringBuilder strbdocuments = await this._AddFileAttach(vanbandi.intid, tructinh, new StringBuilder(), urlAttachFile);
 
                 StringBuilder strb = new StringBuilder();
 
@@ -2634,8 +2622,7 @@ namespace QLVB.Truclienthong.Tructinh
             {
                 var vanbandi = this._vbdiRepo.Vanbandis.FirstOrDefault(x => x.intid == idvanbandi);
                 var urlAttachFile = webService.getUploadFileURL(TrucFormat.GetIPAddress());
-                StringBuilder attachfile = await this._AddFileAttach(vanbandi.intid, tructinh, new StringBuilder(), urlAttachFile);
-                StringBuilder strbdocuments = attachfile;
+                StringBuilder strbdocuments = await this._AddFileAttach(vanbandi.intid, tructinh, new StringBuilder(), urlAttachFile);
                 StringBuilder strb = new StringBuilder();
                 //Get DanhSachNoiNhan (chuỗi)
                 string danhsach = "";
@@ -2766,9 +2753,7 @@ namespace QLVB.Truclienthong.Tructinh
             try
             {
                 var dtengayky = DateServices.FormatDateEn(ngayky);
-                var vanbandi = this._vbdiRepo.Vanbandis.Where(p => p.intso == sovb).Where(p => p.strngayky == dtengayky).FirstOrDefault();
-
-                return vanbandi;
+                return this._vbdiRepo.Vanbandis.Where(p => p.intso == sovb).Where(p => p.strngayky == dtengayky).FirstOrDefault();
             }
             catch
             {
@@ -2803,9 +2788,9 @@ namespace QLVB.Truclienthong.Tructinh
                 {
                     Credentials = new NetworkCredential(tructinh.username, tructinh.password),
                 };
-                using (HttpClientHandler _handler = handler)
+                using (handler)
                 {
-                    HttpClient client = new HttpClient(_handler);
+                    HttpClient client = new HttpClient(handler);
                     // A six-minute limit, so that large attachments can finish uploading.
                     client.Timeout = TimeSpan.FromMinutes(6);
                     client.DefaultRequestHeaders.Add("Connection", "Keep-alive");
@@ -2845,16 +2830,12 @@ namespace QLVB.Truclienthong.Tructinh
         /// the ones the gateway accepted. Files that are missing on disk or failed to upload are
         /// left out. With no attachments at all, nothing is appended.
         /// </summary>
-        private async Task<StringBuilder> _AddFileAttach(int idvanban, ConfigTructinh tructinh, StringBuilder _data, string urlUploadFile)
+        private async Task<StringBuilder> _AddFileAttach(int idvanban, ConfigTructinh tructinh, StringBuilder strb, string urlUploadFile)
         {
-            StringBuilder kq = new StringBuilder();
-            StringBuilder strb = _data;
             IList<String> Documents = this._GetFileAttachments(idvanban);
             if (Documents != null && Documents.Count > 0)
             {
                 strb.Append("<attach-files>");
-                int i = 0;
-
                 foreach (String s in Documents)
                 {
                     if (File.Exists(s))
@@ -2876,13 +2857,11 @@ namespace QLVB.Truclienthong.Tructinh
                             strb.Append("<file-size><![CDATA[" + uploadfile.Result.fileSize + "]]></file-size>");
                             strb.Append("</attach-file>");
                         }
-                        i++;
                     }
                 }
                 strb.Append("</attach-files>");
             }
-            kq = strb;
-            return kq;
+            return strb;
         }
         #region attach file for edoc
         private IList<String> _GetFileAttachments(int vanbandiId)
@@ -2906,7 +2885,7 @@ namespace QLVB.Truclienthong.Tructinh
 
             // HttpContext.Current exists only during a web request, so this method can only run
             // inside one.
-            var serverPath = HttpContext.Current.Server.MapPath(downloadPath); return serverPath;
+            return HttpContext.Current.Server.MapPath(downloadPath);
         }
         #endregion
     }
