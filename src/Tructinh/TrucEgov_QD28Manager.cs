@@ -541,7 +541,7 @@ namespace QLVB.Truclienthong.Tructinh
                     {
                         try
                         {
-                            string filename = (attachFile.filename); //tên file gốc
+                            string filename = attachFile.filename; //tên file gốc
 
                             // The target path is decided before the download. A failed download
                             // below leaves nothing written there.
@@ -2556,7 +2556,7 @@ namespace QLVB.Truclienthong.Tructinh
         }
         private void _LogVBDiTructinh(int idvanban, String content)
         {
-            var isLog = Common.Utilities.AppSettings.IsLogVBDTDi;
+            var isLog = AppSettings.IsLogVBDTDi;
             if (isLog)
             {
                 try
@@ -2579,7 +2579,7 @@ namespace QLVB.Truclienthong.Tructinh
         /// </summary>
         private int _LogVBDenTructinh(string id, string content, string strheader)
         {
-            bool isLog = Common.Utilities.AppSettings.IsLogVBDTDen;
+            bool isLog = AppSettings.IsLogVBDTDen;
             int rs = 0;
             if (isLog)
             {
