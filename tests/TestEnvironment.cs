@@ -14,7 +14,7 @@ using QLVB.Host;
 using QLVB.Truclienthong.Tructinh;
 using Xunit;
 
-// The send jobs share the application's request context (one site folder for the process).
+// The send calls share the application's request context (one site folder for the process).
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace QLVB.Truclienthong.Tests
@@ -126,7 +126,7 @@ namespace QLVB.Truclienthong.Tests
             return xml.Descendants().First(e => e.Name.LocalName == localName).Value.Trim();
         }
 
-        /// <summary>Waits, at most ten seconds, for work that a job started and did not await.</summary>
+        /// <summary>Waits, at most ten seconds, for work that a call started and did not await.</summary>
         public static void WaitFor(Func<bool> done)
         {
             var clock = Stopwatch.StartNew();

@@ -81,7 +81,7 @@ namespace QLVB.Host
         }
 
         /// <summary>
-        /// Makes the current thread run inside a request of the application, as the send jobs
+        /// Makes the current thread run inside a request of the application, as the send calls
         /// need for HttpContext.Current.Server.MapPath.
         /// </summary>
         public void BeginRequest()
